@@ -1,0 +1,17 @@
+using System.Collections;
+using System.Collections.Generic;
+using UnityEngine;
+
+public class LoadScene : MonoBehaviour {
+	public static bool IsStartedFromLoadScene = false;
+
+	/// <summary>
+	/// Sets the flag before the async load of "GameStart", so that scene can tell how it was
+	/// reached.
+	/// </summary>
+	IEnumerator Start() {
+		IsStartedFromLoadScene = true;
+		AsyncOperation async = Application.LoadLevelAsync("GameStart");
+		yield return async;
+	}
+}

@@ -1,0 +1,14 @@
+using System.Collections;
+using System.Collections.Generic;
+using UnityEngine;
+
+public class LoadSceneAdditive : MonoBehaviour {
+	
+	/// <summary>
+	/// Loads "GameStart" on top of the current scene without unloading it.
+	/// </summary>
+	IEnumerator Start() {
+		AsyncOperation async = Application.LoadLevelAdditiveAsync("GameStart");
+		yield return async;
+	}
+}
