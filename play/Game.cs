@@ -21,7 +21,6 @@ public class Game
         Scenes.Persistent();
         Host.EndBuild();
         Application.LoadLevel("LoadingScene");
-        Frame();
     }
 
     void Frame() { Host.Frame(FrameTime); }
