@@ -21,6 +21,7 @@ public class GPGSController : MonoBehaviour {
 			if (!Social.localUser.authenticated) {
 				// authenticate user:
 				Social.localUser.Authenticate ((bool success) => {
+					if (success) checkAchievementEmpty ();
 				});
 
 				PlayerPrefs.SetInt("AskForGameCenterLogin", 1);
@@ -53,6 +54,7 @@ public class GPGSController : MonoBehaviour {
 		if (!Social.localUser.authenticated) {
 			Social.localUser.Authenticate ((bool success) => {
 				if (success) {
+					checkAchievementEmpty ();
 					if (index == 1)
 						Social.ShowLeaderboardUI ();
 					else if (index == 2)
