@@ -110,17 +110,17 @@ public class JobTests
     [Fact]
     public void TheRatePromptComesOnTheTenthFlight()
     {
-        foreach (string answer in new[] { "RateYes", "RateLater", "RateNo" })
+        foreach (string answer in new[] { "RateYes", "RateLater", "RateNo", "back" })
         {
             Session game = new Session(Session.Prefs("FLIGHT_NUM", "10"));
             game.Do(Fall);
             string screen = game.Screen();
             Assert.Contains("status: RateMenu", screen);
             Assert.Contains("RatePrompt: Enjoying the flight? Rate us!", screen);
-            string log = game.Do("click " + answer, "wait 1");
+            string log = game.Do(answer == "back" ? "back" : "click " + answer, "wait 1");
             Assert.Contains("status: EndGameMenu", game.Screen());
             Assert.Contains("Flight: Flight: #11", game.Screen());
-            Assert.Equal(answer == "RateLater" ? 1 : 0, game.Pref("IS_RATE", 1));
+            Assert.Equal(answer == "RateYes" || answer == "RateNo" ? 0 : 1, game.Pref("IS_RATE", 1));
             Assert.Equal(answer == "RateYes", log.Contains("OpenURL: market://details"));
         }
     }
@@ -139,7 +139,7 @@ public class JobTests
 
         string log = game.Do("click Theme4/BuyWithCash");
         Assert.Contains("[billing] purchase of theme_4 failed: not paid", log);
-        Assert.False(game.Active("Blocker"));
+        Assert.Equal(0, game.Count("Blocker"));
         Assert.Equal(0, game.Pref("THEME_AVAILABILITY_4"));
 
         log = game.Do("click FreeGems");
@@ -155,8 +155,10 @@ public class JobTests
 
         game.Do("click Theme", "wait 1");
         Assert.DoesNotContain("BuyWithGems", game.Screen());
-        game.Do("click Theme3", "wait 3");
+        log = game.Do("click Theme3", "wait 3");
+        Assert.Contains("sound: BGMRegular (loop)", log);
         Assert.Equal(3, game.Pref("SKIN_NUM", 1));
+        Assert.Equal(1, game.Count("SoundManager"));
         Assert.Equal("Skin03", game.Get("Localization", "language"));
 
         game.Do("click Theme", "wait 1", "click Restore", "wait 3");

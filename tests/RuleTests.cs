@@ -175,9 +175,19 @@ public class RuleTests
         Localization.language = "Skin03";
         Assert.Equal(new[] { false, false, true }, Array.ConvertAll(bodies, c => c.enabled));
         Assert.Equal(new[] { false, false, true }, Array.ConvertAll(sparks, c => c.enabled));
+        Collider2D[] plain = new Collider2D[2];
+        Build<LocalizeUpdate>("Gate", gate =>
+        {
+            for (int i = 0; i < 2; i++) plain[i] = new GameObject("Bar").AddComponent<BoxCollider2D>();
+            Scenes.Set(gate, "colliders", plain);
+        });
+        Assert.Equal(new[] { false, false }, Array.ConvertAll(plain, c => c.enabled));
+        Localization.language = "Skin02";
+        Assert.Equal(new[] { false, true }, Array.ConvertAll(plain, c => c.enabled));
         Localization.language = "NoSuchSkin";
         Assert.Equal(-1, Localization.MLanguageIndex);
-        Assert.Equal(new[] { false, false, true }, Array.ConvertAll(sparks, c => c.enabled));
+        Assert.Equal(new[] { false, true }, Array.ConvertAll(plain, c => c.enabled));
+        Assert.Equal(new[] { false, true, false }, Array.ConvertAll(sparks, c => c.enabled));
     }
 
     [Fact]

@@ -76,15 +76,16 @@ sealed class Session
 
     public object Call(string typeName, string method, params object[] args) { return Find(typeName).GetMethod(method).Invoke(null, args); }
 
-    // Whether an object of that name is active in the scene.
-    public bool Active(string name)
+    // How many objects of that name are active in the scene.
+    public int Count(string name)
     {
+        int found = 0;
         foreach (object go in (IEnumerable)Get("UnityEngine.Host", "Objects"))
         {
             Type t = go.GetType();
-            if ((string)t.GetProperty("name").GetValue(go) == name && (bool)t.GetProperty("activeInHierarchy").GetValue(go)) return true;
+            if ((string)t.GetProperty("name").GetValue(go) == name && (bool)t.GetProperty("activeInHierarchy").GetValue(go)) found++;
         }
-        return false;
+        return found;
     }
 
     public int Pref(string key, int defaultValue = 0) { return (int)Find("UnityEngine.PlayerPrefs").GetMethod("GetInt", new[] { typeof(string), typeof(int) }).Invoke(null, new object[] { key, defaultValue }); }
