@@ -9,7 +9,6 @@ public class UIWidget : MonoBehaviour
 {
     [SerializeField] Color mColor = Color.white;
     public int width = 100;
-    public int height = 100;
 
     public Color color { get { return mColor; } set { mColor = value; } }
 
@@ -246,7 +245,7 @@ public class UILocalize : MonoBehaviour
 // Keeps its object at a side of a container widget, plus an offset in pixels.
 public class UIAnchor : MonoBehaviour
 {
-    public enum Side { Center, Left, Right, Top, Bottom }
+    public enum Side { Center, Left, Right }
 
     public UIWidget container;
     public Side side;
@@ -256,10 +255,8 @@ public class UIAnchor : MonoBehaviour
     {
         if (container == null) return;
         float x = side == Side.Left ? -container.width / 2f : side == Side.Right ? container.width / 2f : 0;
-        float y = side == Side.Bottom ? -container.height / 2f : side == Side.Top ? container.height / 2f : 0;
         Transform c = container.transform;
-        transform.position = c.parent == null ? new Vector3(x + pixelOffset.x, y + pixelOffset.y, 0)
-            : c.parent.WorldPoint(c.localPosition + new Vector3(x + pixelOffset.x, y + pixelOffset.y, 0));
+        transform.position = c.WorldPoint(new Vector3(x + pixelOffset.x, pixelOffset.y, 0));
     }
 }
 

@@ -13,8 +13,6 @@ namespace UnityEngine
         public static implicit operator Vector3(Vector2 v) { return new Vector3(v.x, v.y, 0); }
 
         public static implicit operator Vector2(Vector3 v) { return new Vector2(v.x, v.y); }
-
-        public override string ToString() { return "(" + x + ", " + y + ")"; }
     }
 
     public struct Vector3
@@ -40,8 +38,6 @@ namespace UnityEngine
         public static Vector3 operator *(Vector3 a, float d) { return new Vector3(a.x * d, a.y * d, a.z * d); }
 
         public static Vector3 operator *(float d, Vector3 a) { return a * d; }
-
-        public override string ToString() { return "(" + x + ", " + y + ", " + z + ")"; }
     }
 
     // Rotation about z only: the game is flat.
@@ -70,8 +66,6 @@ namespace UnityEngine
         }
 
         static byte Byte(float f) { return (byte)System.Math.Round(Mathf.Clamp01(f) * 255); }
-
-        public override string ToString() { return ((Color32)this).ToString(); }
     }
 
     public struct Color32

@@ -4,7 +4,7 @@ using System;
 
 namespace UnityEngine
 {
-    public enum ForceMode2D { Force, Impulse }
+    public enum ForceMode2D { Force }
 
     public sealed class Rigidbody2D : Component
     {

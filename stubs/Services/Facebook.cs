@@ -64,5 +64,5 @@ public sealed class FB
 
 namespace Facebook
 {
-    public enum HttpMethod { GET, POST }
+    public enum HttpMethod { POST }
 }

@@ -4,7 +4,7 @@ using System;
 using System.Collections.Generic;
 using UnityEngine;
 
-public enum TapjoyViewType { OFFERWALL, FULLSCREEN_AD }
+public enum TapjoyViewType { OFFERWALL }
 
 public interface ITapjoyEvent
 {
