@@ -180,8 +180,9 @@ public class JobTests
         Assert.Contains("OpenURL: market://search?q=pub:Sample+Studio", log);
         Assert.Contains("OpenURL: http://policy.gamestudio.example/privacy-policy/", log);
         Assert.Contains("OpenURL: mailto:support@gamestudio.example", log);
-        game.Do("click Notification");
+        game.Do("click Notification", "click Back", "wait 1");
         Assert.Equal(1, game.Pref("IS_NOTIFICATION_ON", 0));
+        Assert.Contains("status: HomeMenu", game.Screen());
     }
 
     [Fact]
