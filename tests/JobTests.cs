@@ -139,7 +139,7 @@ public class JobTests
 
         string log = game.Do("click Theme4/BuyWithCash");
         Assert.Contains("[billing] purchase of theme_4 failed: not paid", log);
-        Assert.Equal(0, game.Count("Blocker"));
+        Assert.Empty(game.Objects("Blocker"));
         Assert.Equal(0, game.Pref("THEME_AVAILABILITY_4"));
 
         log = game.Do("click FreeGems");
@@ -158,7 +158,7 @@ public class JobTests
         log = game.Do("click Theme3", "wait 3");
         Assert.Contains("sound: BGMRegular (loop)", log);
         Assert.Equal(3, game.Pref("SKIN_NUM", 1));
-        Assert.Equal(1, game.Count("SoundManager"));
+        Assert.Single(game.Objects("SoundManager"));
         Assert.Equal("Skin03", game.Get("Localization", "language"));
 
         game.Do("click Theme", "wait 1", "click Restore", "wait 3");
@@ -250,13 +250,5 @@ public class JobTests
         Assert.True(Layer(game) < y0);
     }
 
-    static float Layer(Session game)
-    {
-        foreach (object go in (System.Collections.IEnumerable)game.Get("UnityEngine.Host", "Objects"))
-        {
-            dynamic o = go;
-            if (o.name == "Background1") return (float)o.transform.localPosition.y;
-        }
-        throw new InvalidOperationException();
-    }
+    static float Layer(Session game) { return (float)game.Objects("Background1")[0].transform.localPosition.y; }
 }

@@ -249,15 +249,16 @@ public class RuleTests
         Assert.Equal(1, calls);
 
         int shown = 0, hidden = 0;
+        UnityEngine.Events.UnityEvent inFinished = new UnityEngine.Events.UnityEvent(), outFinished = new UnityEngine.Events.UnityEvent();
+        inFinished.AddListener(() => shown++);
+        outFinished.AddListener(() => hidden++);
         UITweenPopupAnimation popup = Build<UITweenPopupAnimation>("Popup", p =>
         {
             Scenes.Set(p, "from", new Vector3(0, 1400, 0));
             Scenes.Set(p, "to", new Vector3(0, 100, 0));
-            Scenes.Set(p, "onInFinished", new UnityEngine.Events.UnityEvent());
-            Scenes.Set(p, "onOutFinished", new UnityEngine.Events.UnityEvent());
+            Scenes.Set(p, "onInFinished", inFinished);
+            Scenes.Set(p, "onOutFinished", outFinished);
         });
-        ((UnityEngine.Events.UnityEvent)typeof(UITweenPopupAnimation).GetField("onInFinished", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance).GetValue(popup)).AddListener(() => shown++);
-        ((UnityEngine.Events.UnityEvent)typeof(UITweenPopupAnimation).GetField("onOutFinished", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance).GetValue(popup)).AddListener(() => hidden++);
         Time.timeScale = 0;
         popup.Play();
         Run(0.6f);
@@ -272,13 +273,17 @@ public class RuleTests
     public void SwitchingThemeSetsTheSkinLanguageAndColours()
     {
         new GameObject("Sound").AddComponent<SoundManager>();
+        UISprite cloud = null;
         ColorChange colors = Build<ColorChange>("Game", c =>
         {
             foreach (string field in new[] { "cloud1", "cloud2", "cloud3", "star1", "star2" })
-                Scenes.Set(c, field, new GameObject(field).AddComponent<UISprite>());
+            {
+                UISprite sprite = new GameObject(field).AddComponent<UISprite>();
+                Scenes.Set(c, field, sprite);
+                if (field == "cloud3") cloud = sprite;
+            }
             c.gameObject.AddComponent<ThemeController>();
         });
-        UISprite cloud = (UISprite)typeof(ColorChange).GetField("cloud3", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance).GetValue(colors);
         ThemeController.Instance.SetAndSwitchTheme(2);
         Assert.Equal(2, GameSave.SkinNum);
         Assert.Equal("Skin02", Localization.language);

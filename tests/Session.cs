@@ -2,6 +2,7 @@
 // every static of the game and the stand-ins starts fresh.
 using System;
 using System.Collections;
+using System.Collections.Generic;
 using System.IO;
 using System.Reflection;
 using System.Runtime.Loader;
@@ -72,19 +73,14 @@ sealed class Session
         return p != null ? p.GetValue(null) : t.GetField(member, BindingFlags.Static | BindingFlags.Public | BindingFlags.NonPublic).GetValue(null);
     }
 
-    public void Set(string typeName, string member, object value) { Find(typeName).GetField(member).SetValue(null, value); }
-
     public object Call(string typeName, string method, params object[] args) { return Find(typeName).GetMethod(method).Invoke(null, args); }
 
-    // How many objects of that name are active in the scene.
-    public int Count(string name)
+    // The active objects of that name in the scene.
+    public List<dynamic> Objects(string name)
     {
-        int found = 0;
-        foreach (object go in (IEnumerable)Get("UnityEngine.Host", "Objects"))
-        {
-            Type t = go.GetType();
-            if ((string)t.GetProperty("name").GetValue(go) == name && (bool)t.GetProperty("activeInHierarchy").GetValue(go)) found++;
-        }
+        List<dynamic> found = new List<dynamic>();
+        foreach (dynamic go in (IEnumerable)Get("UnityEngine.Host", "Objects"))
+            if (go.name == name && go.activeInHierarchy) found.Add(go);
         return found;
     }
 
