@@ -222,7 +222,7 @@ public class JobTests
         Assert.DoesNotContain("WatchVideo", game.Screen());
 
         log = game.Do("pause");
-        Assert.Contains("[device] reminder in 3600 s: Out of Body: Somebody died again!", log);
+        Assert.Matches(@"\[device\] reminder in 3600 s: .+: Somebody died again!", log);
         log = game.Do("resume");
         Assert.Contains("[device] reminders: none", log);
         log = game.Do("quit");

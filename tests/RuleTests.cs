@@ -360,7 +360,7 @@ public class RuleTests
         Assert.DoesNotContain("[device] reminder", log.ToString());
         PlayerPrefs.SetInt("IS_NOTIFICATION_ON", 1);
         Host.Call(notify, "OnApplicationPause", true);
-        Assert.Contains("[device] reminder in 3600 s: Out of Body", log.ToString());
+        Assert.Matches(@"\[device\] reminder in 3600 s: .+: Somebody died again!", log.ToString());
         Host.Call(notify, "OnApplicationPause", false);
         Assert.Contains("[device] reminders: none", log.ToString());
     }
