@@ -27,6 +27,7 @@ sealed class Session
     readonly object game;
     readonly MethodInfo run;
     readonly StringBuilder log = new StringBuilder();
+    int read;
 
     public Session(string prefsPath = null)
     {
@@ -44,12 +45,13 @@ sealed class Session
         return path;
     }
 
-    // Runs the commands; returns what they printed.
+    // Runs the commands; returns what was printed since the last Do, calls made in between included.
     public string Do(params string[] lines)
     {
-        int start = log.Length;
         foreach (string line in lines) run.Invoke(game, new object[] { line });
-        return log.ToString(start, log.Length - start);
+        string printed = log.ToString(read, log.Length - read);
+        read = log.Length;
+        return printed;
     }
 
     // Runs "show" and returns the screen.
@@ -71,6 +73,13 @@ sealed class Session
         Type t = Find(typeName);
         PropertyInfo p = t.GetProperty(member, BindingFlags.Static | BindingFlags.Public | BindingFlags.NonPublic);
         return p != null ? p.GetValue(null) : t.GetField(member, BindingFlags.Static | BindingFlags.Public | BindingFlags.NonPublic).GetValue(null);
+    }
+
+    // A new object of that name with the component on it, as a scene would hold it.
+    public dynamic Add(string name, string component)
+    {
+        dynamic go = Activator.CreateInstance(Find("UnityEngine.GameObject"), name);
+        return go.AddComponent(Find(component));
     }
 
     public object Call(string typeName, string method, params object[] args) { return Find(typeName).GetMethod(method).Invoke(null, args); }
