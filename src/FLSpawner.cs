@@ -30,7 +30,7 @@ public class FLSpawner : MonoBehaviour {
 			GameObject Decoration = Instantiate (Decorations [randomNum], newPos, Quaternion.identity) as GameObject;
 			Decoration.transform.parent = background.transform;
 
-			gameObject.SetActive (false);
+			Decoration.SetActive (false);
 		}
 	}
 }

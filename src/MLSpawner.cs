@@ -31,7 +31,7 @@ public class MLSpawner : MonoBehaviour {
 			GameObject Star = Instantiate (Stars [randomNum], newPos, Quaternion.identity) as GameObject;
 			Star.transform.parent = background.transform;
 
-			gameObject.SetActive (false);
+			Star.SetActive (false);
 		}
 	}
 }

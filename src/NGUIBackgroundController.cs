@@ -105,9 +105,9 @@ public class NGUIBackgroundController : MonoBehaviour {
 	}
 
 	public void ActivateChildren() {
-		// This overrides the value set in Start, so layer1 always uses the narrow top range and
-		// the denser star counts never apply to it.
-		firstSpawn = (layer1 == true) ? true : false;
+		// Only layer1 keeps the first-spawn flag that Start sets; every other layer and every
+		// later scatter uses the full range and the denser counts.
+		firstSpawn = (layer1 == true) ? firstSpawn : false;
 		int starNumber;
 		int starCounter;
 		if(firstSpawn) {

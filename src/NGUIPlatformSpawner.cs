@@ -97,8 +97,8 @@ public class NGUIPlatformSpawner : MonoBehaviour {
 		if(TimeToSpawn == true) {
 			
 
-			// Pick from 5 choices if score is lower than 3 pick only from the first 5 (easier)
-			if(NGUIGameController.Instance.Score < 3) randomCase = Random.Range(0, 5);
+			// Pick from 5 choices if score is lower than 4 pick only from the first 5 (easier)
+			if(NGUIGameController.Instance.Score < 4) randomCase = Random.Range(0, 5);
 
 			// Pick from 7 choices if the score is between 4 and 7, higher score pick randomly harder choices
 			else if (NGUIGameController.Instance.Score >= 4 && NGUIGameController.Instance.Score <= 7) randomCase = Random.Range(0, 7);
@@ -602,12 +602,12 @@ public class NGUIPlatformSpawner : MonoBehaviour {
 		}
 
 		// Gate sits one radius above the center, at the top of the circle, plus the base offset.
-		// Example: 240+240+200 = 680.
-		gateOffset = pointObject.transform.localPosition.y + disperse + gateOffset;
+		// Example: 240+240+200 = 680. Nested, the shared gateOffset is left to the outer wheel.
 		if (insideSpawn) {
-			NGUIGateSpawner.Instance.spawnPointGate (gateOffset + 705);
+			NGUIGateSpawner.Instance.spawnPointGate (pointObject.transform.localPosition.y + disperse + gateOffset + 705);
 
 		} else if (!insideSpawn) {
+			gateOffset = pointObject.transform.localPosition.y + disperse + gateOffset;
 			NGUISpawnTriggerSpawner.Instance.spawnTriggerPoint (gateOffset);
 			NGUIGateSpawner.Instance.spawnPointGate (gateOffset);
 		}

@@ -244,6 +244,7 @@ public class PluginWrapper : MonoBehaviour
                 tex.ReadPixels(new Rect(0, 0, width, height), 0, 0);
                 tex.Apply();
                 byte[] screenshot = tex.EncodeToPNG();
+                Destroy(tex);
                 var wwwForm = new WWWForm();
                 wwwForm.AddBinaryData("image", screenshot, "Musici.png");
                 wwwForm.AddField("message", string.Empty);

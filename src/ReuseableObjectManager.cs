@@ -22,7 +22,7 @@ public static class ReuseableObjectManager
 			for( int i = 0; i < list.Count; i++ )
 			{
 				if( list[i] == null )
-					list.RemoveAt( i );
+					list.RemoveAt( i-- );
 				else if( !list[i].activeSelf )
 				{
 					list[i].transform.position = position;

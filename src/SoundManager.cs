@@ -296,10 +296,13 @@ public class SoundManager : MonoBehaviour
             foreach (AudioSource source in RepeatingSounds.Values)
             {
                 if (source != null)
+                {
                     source.Stop();
+                    Destroy(source);
+                }
             }
-            // Only the dictionary is emptied. The AudioSource components stay on the object, and
-            // the next repeating Play adds a new one.
+            // The dictionary is emptied and its AudioSource components destroyed; the next
+            // repeating Play adds a new one.
             RepeatingSounds.Clear();
         }
         else if (RepeatingSounds.ContainsKey(name))
@@ -320,7 +323,10 @@ public class SoundManager : MonoBehaviour
             foreach (AudioSource source in ExclusiveSounds.Values)
             {
                 if (source != null)
+                {
                     source.Stop();
+                    Destroy(source);
+                }
             }
             ExclusiveSounds.Clear();
         }

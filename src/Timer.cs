@@ -45,7 +45,7 @@ public class Timer : MonoBehaviour {
 
     public static int LastActiveTime {
         get {
-            return PlayerPrefs.GetInt("LAST_ACTIVE_TIME", 0);
+            return PlayerPrefs.GetInt("LAST_ACTIVE_TIME", CurrentTime);
         }
         set {
             PlayerPrefs.SetInt("LAST_ACTIVE_TIME", value);
@@ -88,10 +88,11 @@ public class Timer : MonoBehaviour {
         if (isCountDown) {
             float currentTime = Time.realtimeSinceStartup;
             // Counts down one second per elapsed check and saves the active time each time, so a
-            // restart resumes from here.
+            // restart resumes from here. The time past the check carries over, so ticks keep to
+            // real time.
             if (currentTime > lastCheckingTime + checkingPeroid) {
                 UpdateLastActiveTime();
-                lastCheckingTime = currentTime;
+                lastCheckingTime = currentTime - (currentTime - lastCheckingTime) % checkingPeroid;
 
                 GemBonanzaCountDown -= checkingPeroid;
 

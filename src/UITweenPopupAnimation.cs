@@ -76,13 +76,14 @@ public class UITweenPopupAnimation : MonoBehaviour {
 		actingCurve = curve;
 		this.duration = duration;
 		this.isIn = isIn;
-		// Fixed axes keep their starting value during the tween. The final snap to targetTo still
-		// sets every axis.
+		// Fixed axes keep their starting value during the tween and in the final snap to targetTo.
 		if ( fixedX ) {
 			dif.x = 0;
+			targetTo.x = from.x;
 		}
 		if ( fixedY ) {
 			dif.y = 0;
+			targetTo.y = from.y;
 		}
 		// realtimeSinceStartup is not scaled, so pausing the game does not freeze popups.
 		startTime = Time.realtimeSinceStartup;

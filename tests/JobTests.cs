@@ -5,8 +5,9 @@ using Xunit;
 
 public class JobTests
 {
-    // The round of the README's example: it scores a gate, collects the bonanza gems, then hits.
-    static readonly string[] Round = { "wait 2", "click Play", "wait 3", "tap", "hold", "wait 0.9", "release", "wait 0.1", "hold", "wait 0.9", "release", "wait 5" };
+    // The round of the README's example: from a fresh save it scores a gate, then hits; in a
+    // bonanza it collects the gems.
+    static readonly string[] Round = { "wait 2", "click Play", "wait 3", "tap", "wait 0.5", "hold", "wait 1.2", "release", "wait 5" };
 
     // A round that ends at once: the ghost falls onto the edge below the screen.
     static readonly string[] Fall = { "wait 2", "click Play", "wait 3", "tap", "wait 2" };
@@ -192,8 +193,11 @@ public class JobTests
         new Session(prefs).Do("wait 5", "quit");
         int left = new Session(prefs).Pref("GEM_BONANZA");
         Assert.InRange(left, 1190, 1196);
+        Session fresh = new Session();
+        fresh.Do("wait 2");
+        Assert.Matches(@"Countdown: Next Gem Bonanza: 19:5\d", fresh.Screen());
 
-        Session game = new Session();
+        Session game = new Session(Session.Prefs("IS_GEM_BONANZA", "1"));
         game.Do("wait 2");
         Assert.Contains("Countdown: GEM BONANZA!", game.Screen());
         game.Do(Round[1..]);
@@ -245,6 +249,8 @@ public class JobTests
         Session game = new Session();
         game.Do("wait 2", "click Play", "wait 3", "tap");
         Assert.Matches(@"FPS: 5\d", game.Screen());
+        Assert.Single(game.Objects("Stars"));
+        Assert.Single(game.Objects("Decorations"));
         float y0 = Layer(game);
         game.Do("hold", "wait 0.5", "release");
         Assert.True(Layer(game) < y0);

@@ -143,6 +143,22 @@ public class RuleTests
     }
 
     [Fact]
+    public void TheBiggestWheelsGateAndTriggerSitAboveItWhateverItNests()
+    {
+        Session game = new Session();
+        game.Do("wait 2", "click Play", "wait 3");
+        object spawner = game.Get("NGUIPlatformSpawner", "Instance");
+        for (int i = 0; i < 20 && game.Objects("SmallRotator").Count == 0; i++)
+        {
+            game.Call("Scenes", "Set", spawner, "gateOffset", 200f);
+            game.Call("UnityEngine.Host", "Call", spawner, "SpawnRandom", new object[] { 9 });
+        }
+        Assert.NotEmpty(game.Objects("SmallRotator"));
+        Assert.Equal(705 + 705 + 200f, (float)game.Objects("SpawnTrigger")[^1].transform.localPosition.y);
+        Assert.Equal(705 + 705 + 200f, (float)game.Objects("Gate")[^1].transform.localPosition.y);
+    }
+
+    [Fact]
     public void ColorLocalizeReadsRgbaAndFallsBackToWhite()
     {
         UISprite tint = null;

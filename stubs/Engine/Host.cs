@@ -390,7 +390,8 @@ namespace UnityEngine
                 MarkDestroyed(go);
                 return;
             }
-            Component c = (Component)obj;
+            Component c = obj as Component;
+            if (c == null) { obj.destroyed = true; return; }
             if (c is MonoBehaviour mb && mb.onEnabled)
             {
                 mb.onEnabled = false;
