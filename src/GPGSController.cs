@@ -45,8 +45,8 @@ public class GPGSController : MonoBehaviour {
 	}
 
 	/// <summary>
-	/// index 1 opens the leaderboard and index 2 the achievements; any other value does nothing
-	/// after sign-in.
+	/// GPGSAction.Leaderboard opens the leaderboard and GPGSAction.Achievement the achievements; any
+	/// other value does nothing after sign-in.
 	/// </summary>
 	public void LoginInWithAction(int index){
 		
@@ -55,9 +55,9 @@ public class GPGSController : MonoBehaviour {
 			Social.localUser.Authenticate ((bool success) => {
 				if (success) {
 					checkAchievementEmpty ();
-					if (index == 1)
+					if (index == GPGSAction.Leaderboard)
 						Social.ShowLeaderboardUI ();
-					else if (index == 2)
+					else if (index == GPGSAction.Achievement)
 						Social.ShowAchievementsUI ();
 				} 
 				else {
@@ -65,9 +65,9 @@ public class GPGSController : MonoBehaviour {
 				}
 			});
 		} else {
-			if (index == 1)
+			if (index == GPGSAction.Leaderboard)
 				Social.ShowLeaderboardUI ();
-			else if (index == 2)
+			else if (index == GPGSAction.Achievement)
 				Social.ShowAchievementsUI ();
 		}	
 	}

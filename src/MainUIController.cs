@@ -56,10 +56,10 @@ public class MainUIController : MonoBehaviour {
     // Update's label and status
     void UpdateGemBonanzaUI () {
         if (Timer.IsGemBonanza) {
-            countDownLabel.text = "GEM BONANZA!";
+            countDownLabel.text = GameText.GemBonanza;
         } 
         else {
-            countDownLabel.text = "Next Gem Bonanza: " + TimeFormater(Timer.GemBonanzaCountDown);
+            countDownLabel.text = GameText.CountDownGemBonanza + " " + TimeFormater(Timer.GemBonanzaCountDown);
         } 
     }
 
