@@ -28,7 +28,7 @@ public class NGUIGateSpawner : MonoBehaviour
 		if (pooledGate != null) {
 			pooledGate.SetActive(true);
 		}else if (pooledGate == null) {
-			pooledGate = NGUITools.AddChild (obstacles, gate) as GameObject;
+			pooledGate = NGUITools.AddChild (obstacles, gate);
 			gatePool.Add (pooledGate);
 		}
 		pooledGate.transform.localPosition = new Vector2(0, gateOffset);

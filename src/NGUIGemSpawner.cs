@@ -37,7 +37,7 @@ public class NGUIGemSpawner : MonoBehaviour
 		{
 			pooledGem.SetActive (true);
 		}else if (pooledGem == null) {
-			pooledGem = NGUITools.AddChild (obstacles, gem) as GameObject;
+			pooledGem = NGUITools.AddChild (obstacles, gem);
 			gemPool.Add (pooledGem);
 		}
 		pooledGem.transform.localPosition = gemOffset;

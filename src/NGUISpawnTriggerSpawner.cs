@@ -27,7 +27,7 @@ public class NGUISpawnTriggerSpawner : MonoBehaviour
 		if (pooledTrigger != null) {
 			pooledTrigger.SetActive(true);
 		}else if (pooledTrigger == null) {
-			pooledTrigger = NGUITools.AddChild (obstacles, trigger) as GameObject;
+			pooledTrigger = NGUITools.AddChild (obstacles, trigger);
 			triggerPool.Add (pooledTrigger);
 		}
 		pooledTrigger.transform.localPosition = new Vector2(0, offset);
