@@ -31,9 +31,8 @@ public class BLSpawner : MonoBehaviour {
 		
 		for (int i = 0; i < maxClouds; i++) {
 			int randomNum = Random.Range (0, numOfCloudsInTheme);
-			Vector2 newPos = new Vector2 (0, 0);
 
-			GameObject Cloud = Instantiate (Clouds [randomNum], newPos, Quaternion.identity) as GameObject;
+			GameObject Cloud = Instantiate (Clouds [randomNum], new Vector2 (0, 0), Quaternion.identity) as GameObject;
 			Cloud.transform.parent = background.transform;
 			Cloud.transform.localScale = new Vector2 (1, 1);
 

@@ -25,9 +25,8 @@ public class FLSpawner : MonoBehaviour {
 		
 		for (int i = 0; i < maxDecorations; i++) {
 			int randomNum = Random.Range (0, 2);
-			Vector2 newPos = new Vector2 (0, 0);
 
-			GameObject Decoration = Instantiate (Decorations [randomNum], newPos, Quaternion.identity) as GameObject;
+			GameObject Decoration = Instantiate (Decorations [randomNum], new Vector2 (0, 0), Quaternion.identity) as GameObject;
 			Decoration.transform.parent = background.transform;
 
 			Decoration.SetActive (false);

@@ -11,7 +11,6 @@ public class LoadScene : MonoBehaviour {
 	/// </summary>
 	IEnumerator Start() {
 		IsStartedFromLoadScene = true;
-		AsyncOperation async = Application.LoadLevelAsync("GameStart");
-		yield return async;
+		yield return Application.LoadLevelAsync("GameStart");
 	}
 }

@@ -8,7 +8,6 @@ public class LoadSceneAdditive : MonoBehaviour {
 	/// Loads "GameStart" on top of the current scene without unloading it.
 	/// </summary>
 	IEnumerator Start() {
-		AsyncOperation async = Application.LoadLevelAdditiveAsync("GameStart");
-		yield return async;
+		yield return Application.LoadLevelAdditiveAsync("GameStart");
 	}
 }

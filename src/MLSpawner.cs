@@ -26,9 +26,8 @@ public class MLSpawner : MonoBehaviour {
 		
 		for (int i = 0; i < maxStars; i++) {
 			int randomNum = Random.Range (0, 2);
-			Vector2 newPos = new Vector2 (0, 0);
 
-			GameObject Star = Instantiate (Stars [randomNum], newPos, Quaternion.identity) as GameObject;
+			GameObject Star = Instantiate (Stars [randomNum], new Vector2 (0, 0), Quaternion.identity) as GameObject;
 			Star.transform.parent = background.transform;
 
 			Star.SetActive (false);

@@ -67,8 +67,7 @@ public class MainUIController : MonoBehaviour {
     string TimeFormater (int totalSeconds) {
         // Minutes and seconds padded to two digits, e.g. 1200 seconds gives "20:00" and 75 gives
         // "01:15".
-        string timeText = (totalSeconds/60).ToString("00") + ":" + (totalSeconds%60).ToString("00");
-        return timeText;
+        return (totalSeconds/60).ToString("00") + ":" + (totalSeconds%60).ToString("00");
     }
     
     public void ShowUI (bool isHideBackButton = true) {

@@ -19,8 +19,7 @@ public class MoonSpawnScript : MonoBehaviour {
 	/// read.
 	/// </summary>
 	private void spawnMoon(GameObject background, int backgroundNum) {
-		Vector2 spawnMoonPos = new Vector2(0, 0);
-		GameObject oneMoon = Instantiate(Moon, spawnMoonPos, Quaternion.identity) as GameObject;
+		GameObject oneMoon = Instantiate(Moon, new Vector2(0, 0), Quaternion.identity) as GameObject;
 		oneMoon.transform.parent = background.transform;
 		// Deactivates this spawner object itself; it is used only once, during Awake.
 		gameObject.SetActive(false);

@@ -11,8 +11,7 @@ public class ResetWidthToScreen : MonoBehaviour
         target = GetComponent<UISprite>();
         // Width scaled to keep the screen's aspect at a fixed height, e.g. 1280 at 720x1280 gives
         // 720 and at 1080x1920 also 720.
-        float targetWitdh = (fixedHeight * Screen.width) / Screen.height;
-        target.width = Mathf.CeilToInt(targetWitdh);
+        target.width = Mathf.CeilToInt((fixedHeight * Screen.width) / Screen.height);
         
         if (isRefreshAllChildAnchor) {
             UIAnchor[] anchors = GetComponentsInChildren<UIAnchor>();

@@ -25,8 +25,7 @@ public class ResultScreenController : MonoBehaviour {
     
     void OnEnable () {
         // The video offer is shown only when a rewarded video is ready on enable.
-        bool isVideoAvaliableShow = PluginWrapper.Instance.IsRewardVideoAvaliable();
-        SetFrame(isVideoAvaliableShow);
+        SetFrame(PluginWrapper.Instance.IsRewardVideoAvaliable());
     }
 
     public void WatchVideo () {

@@ -25,9 +25,7 @@ public class ThemeController : MonoBehaviour
 
         // The localization set name comes from the theme number, e.g. theme 3 gives "Skin03".
         // Numbers above 9 give three digits, e.g. "Skin012".
-        string s = "Skin0" + theme;
-
-        Localization.language = s;
+        Localization.language = "Skin0" + theme;
     }
 
     void AddToList()
