@@ -109,22 +109,22 @@ public class NGUIBackgroundController : MonoBehaviour {
 		// later scatter uses the full range and the denser counts.
 		firstSpawn = (layer1 == true) ? firstSpawn : false;
 		int starNumber;
-		int starCounter;
+		int frameNumber;
 		if(firstSpawn) {
 			// Integer Random.Range excludes the maximum: 5 to 9 stars, 1 to 2 frames. Otherwise 10
 			// to 19 stars and 2 to 3 frames.
 			starNumber = Random.Range(5, 10);
-			starCounter = Random.Range(1, 3);
+			frameNumber = Random.Range(1, 3);
 		}
 		else  {
 			starNumber = Random.Range(10, 20);
-			starCounter = Random.Range(2, 4);
+			frameNumber = Random.Range(2, 4);
 		}
 		// Gives 3 or 4 clouds. Children beyond each quota stay inactive, but still get a position
 		// and use up a left/right slot.
 		int cloudNumber = Random.Range(3, 5);
 		int cloudCounter = 0;
-		int gemCounter = 0;
+		int starCounter = 0;
 		int frameCounter = 0;
 
 		foreach (Transform child in transform) {
@@ -142,13 +142,13 @@ public class NGUIBackgroundController : MonoBehaviour {
 					child.gameObject.SetActive(true);
 					cloudCounter++;
 				}
-				if (child.gameObject.tag == "Star" && gemCounter != starNumber) {
+				if (child.gameObject.tag == "Star" && starCounter != starNumber) {
 					float childScale = Random.Range(0.2f, 0.6f);
 					child.gameObject.SetActive(true);
 					child.transform.localScale = new Vector3(childScale, childScale, childScale);
-					gemCounter++;
+					starCounter++;
 				}
-				if (child.gameObject.tag == "Frame" && frameCounter != starCounter) {
+				if (child.gameObject.tag == "Frame" && frameCounter != frameNumber) {
 					child.gameObject.SetActive(true);
 					float childScale = Random.Range(0.2f, 0.8f);
 					child.gameObject.SetActive(true);
