@@ -29,7 +29,8 @@ public class EventNativePlugin : MonoBehaviour {
 	}
 
 	/// <summary>
-	/// The methods from here down are empty or return fixed values: false or 0.
+	/// Apart from CancelCurrentNotification, the methods from here down are empty or return fixed
+	/// values: false or 0.
 	/// </summary>
 	public static void CancelSpecificNoticficationByContent(string content){
 	}

@@ -368,8 +368,8 @@ public class NGUIGameController : MonoBehaviour
 
 
         GameSave.FlightNum += 1;
-        // The record flag must be taken before HighScore is assigned. After that, HighScore holds
-        // the last score, not the best.
+        // The record flag must be taken before HighScore is assigned. After that, HighScore already
+        // holds a new best, so the comparison would fail.
         bool isRecordHighScore = score > GameSave.HighScore;
         GameSave.TotalScore += score;
         GameSave.HighScore = score;

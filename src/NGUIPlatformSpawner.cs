@@ -775,7 +775,7 @@ public class NGUIPlatformSpawner : MonoBehaviour {
 		insideSpawn = false;
 		verticalOffset = 0;
 
-		// Adds the radius twice, for 2110 at verticalOffset 0 with the default 200. This trigger
+		// Adds the radius twice, for 1610 at verticalOffset 0 with the default 200. This trigger
 		// replaces the one the nested layout skipped.
 		gateOffset = pointObject.transform.localPosition.y + disperse + gateOffset;
 		NGUIGateSpawner.Instance.spawnPointGate(gateOffset);
